@@ -1,0 +1,15 @@
+/*
+ * Command whose execution rebuilds the static HApi facades from its injection binder.
+ */
+using CalsaLio.Strange;
+
+namespace CalsaLio.API.Commands
+{
+    public class InitHApiCommand : HCommand
+    {
+        public override void Execute()
+        {
+            HApi.Init(injectionBinder);
+        }
+    }
+}

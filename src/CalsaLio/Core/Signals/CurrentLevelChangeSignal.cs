@@ -1,0 +1,6 @@
+using CalsaLio.Strange;
+
+namespace CalsaLio.Core.Signals
+{
+    public class CurrentLevelChangeSignal : HSignal<int> { }
+}

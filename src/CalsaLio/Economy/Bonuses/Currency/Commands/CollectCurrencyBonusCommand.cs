@@ -1,0 +1,16 @@
+using CalsaLio.Strange;
+
+namespace CalsaLio.Economy.Bonuses.Currency.Commands
+{
+    public class CollectCurrencyBonusCommand : HCommand
+    {
+        [Inject]
+        private int currencyAmount;
+
+        [Inject]
+        private IEconomyModel economy;
+        
+        public override void Execute() => 
+            economy.SoftCurrency += currencyAmount;
+    }
+}

@@ -1,0 +1,24 @@
+using CalsaLio.API;
+using CalsaLio.Economy.Bonuses.RetentionBonus.Strategies;
+using UnityEngine;
+
+namespace CalsaLio.Economy.Bonuses.RetentionBonus.Data
+{
+    [System.Serializable]
+    public class ItemBonusData : AbstractBonusData
+    {
+        public CustomizationID customizationID;
+
+        public ItemBonusData(CustomizationID customizationID, int secondsToClaim)
+        {
+            this.customizationID = customizationID;
+            this.secondsToClaim = secondsToClaim;
+        }
+
+        public override string ID => $"{customizationID.categoryID}.{customizationID.itemID}";
+        public override int Amount => 1;
+        public override ICollectBonus CollectingStrategy => new CollectItemRetentionBonus();
+        public override Sprite GetIcon(IEconomyModel economy) => 
+            economy.GetCustomizationIcon(customizationID);
+    }
+}

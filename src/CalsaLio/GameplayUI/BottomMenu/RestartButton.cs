@@ -1,0 +1,7 @@
+namespace CalsaLio.GameplayUI.BottomMenu
+{
+    public class RestartButton : BottomMenuButton
+    {
+
+    }
+}

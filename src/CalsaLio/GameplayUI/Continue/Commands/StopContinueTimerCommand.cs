@@ -1,0 +1,14 @@
+using CalsaLio.Strange;
+
+namespace CalsaLio.GameplayUI.Continue.Commands
+{
+    public class StopContinueTimerCommand : HCommand
+    {
+        [Inject] private IContinueTimerModel continueTimer;
+
+        public override void Execute()
+        {
+            continueTimer.StopTimer();
+        }
+    }
+}

@@ -1,0 +1,7 @@
+using CalsaLio.Strange;
+
+namespace CalsaLio.Profile.Avatars
+{
+	public class AvatarChangedSignal : HSignal<int>
+	{ }
+}

@@ -1,0 +1,23 @@
+using UnityEngine;
+using UnityEngine.UI;
+using CalsaLio.Strange;
+
+namespace CalsaLio.Profile.Avatars
+{
+	public class ChooseAvatarButton : HButton
+	{
+		[SerializeField]
+		private GameObject frameObject;
+		[SerializeField]
+		private Image avatarImage;
+		
+		public int AvatarId { get { return transform.GetSiblingIndex(); } }
+		
+		public bool IsCurrent { set { frameObject.SetActive(value); } }
+		
+		public void SetSprite(Sprite sprite)
+		{
+			avatarImage.sprite = sprite;
+		}
+	}
+}

@@ -1,0 +1,7 @@
+using CalsaLio.Strange;
+
+namespace CalsaLio.Profile.Nicknames
+{
+	public class NicknameChangedSignal : HSignal<string>
+	{ }
+}

@@ -1,0 +1,15 @@
+using CalsaLio.Strange;
+using CalsaLio.Strange.Audio;
+
+namespace CalsaLio.Quit
+{
+	public class BindQuitWindowCommand : HBindCommand
+	{
+		public override void Execute()
+		{
+			mediationBinder.BindView<CloseApplicationButton>()
+				.ToMediator<CloseApplicationButtonMediator>()
+				.ToMediator<HButtonSoundMediator>();
+		}
+	}
+}

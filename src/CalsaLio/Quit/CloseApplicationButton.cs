@@ -1,0 +1,7 @@
+using CalsaLio.Strange;
+
+namespace CalsaLio.Quit
+{
+	public class CloseApplicationButton : HButton
+	{ }
+}

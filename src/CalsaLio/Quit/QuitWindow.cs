@@ -1,0 +1,10 @@
+using UnityEngine;
+using CalsaLio.Windows;
+
+namespace CalsaLio.Quit
+{
+	public class QuitWindow : Window
+	{
+		
+	}
+}

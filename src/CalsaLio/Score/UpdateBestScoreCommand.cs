@@ -1,0 +1,22 @@
+using CalsaLio.Leaderboards.API.Models;
+using CalsaLio.Profile;
+using CalsaLio.Strange;
+
+namespace CalsaLio.Score
+{
+	public class UpdateBestScoreCommand : HCommand
+	{
+		[Inject]
+		private IScoreModel score;
+		[Inject]
+		private ILeaderboardModel leaderboard;
+		[Inject]
+		private IProfileModel profile;
+		
+		public override void Execute()
+		{
+			if (score.TryUpdateBestScore())
+				leaderboard.SetMyBestScore(score.BestScore, profile.Nickname, profile.Avatar);
+		}
+	}
+}

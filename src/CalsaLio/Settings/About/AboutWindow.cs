@@ -1,0 +1,9 @@
+using CalsaLio.Windows;
+
+namespace CalsaLio.Settings.About
+{
+	public class AboutWindow : Window
+	{
+		
+	}
+}

@@ -1,0 +1,8 @@
+using UnityEngine;
+using CalsaLio.Strange;
+
+namespace CalsaLio.Settings
+{
+	public class AboutButton : HButton
+	{ }
+}

@@ -1,0 +1,7 @@
+using CalsaLio.Strange;
+
+namespace CalsaLio.Settings.ClearData
+{
+	public class ClearDataSignal : HSignal
+	{ }
+}

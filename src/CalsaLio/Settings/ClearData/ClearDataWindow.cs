@@ -1,0 +1,37 @@
+using UnityEngine;
+using UnityEngine.UI;
+using CalsaLio.Windows;
+
+namespace CalsaLio.Settings.ClearData
+{
+	public class ClearDataWindow : Window
+	{
+		private const string CLOSE = "Close";
+			
+		[SerializeField]
+		private string topTextReplacement;
+		[SerializeField]
+		private string bottomTextReplacement;
+
+		[Header("Fields")]
+		[SerializeField]
+		private Text topText;
+		[SerializeField]
+		private Text bottomText;
+		[SerializeField]
+		private GameObject confirmButton;
+		[SerializeField]
+		private Text closeButtonText;
+
+		protected override void OnShow()
+		{
+			if (Application.internetReachability == NetworkReachability.NotReachable)
+			{
+				topText.text = topTextReplacement;
+				bottomText.text = bottomTextReplacement;
+				confirmButton.SetActive(false);
+				closeButtonText.text = CLOSE;
+			}
+		}
+	}
+}

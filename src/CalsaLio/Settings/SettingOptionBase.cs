@@ -1,0 +1,7 @@
+using strange.extensions.mediation.impl;
+
+namespace CalsaLio.Settings
+{
+	public class SettingOptionBase : View
+	{}
+}

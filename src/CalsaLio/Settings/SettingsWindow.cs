@@ -1,0 +1,9 @@
+using CalsaLio.Audio.Installer;
+using CalsaLio.Windows;
+
+namespace CalsaLio.Settings
+{
+    public class SettingsWindow : Window
+    {
+    }
+}

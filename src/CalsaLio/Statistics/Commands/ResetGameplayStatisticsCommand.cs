@@ -1,0 +1,15 @@
+using CalsaLio.Statistics.API;
+using CalsaLio.Strange;
+
+namespace CalsaLio.Statistics.Commands
+{
+    public class ResetGameplayStatisticsCommand : HCommand
+    {
+        [Inject] private IGameplayStatistics gameplayStatistics = default;
+
+        public override void Execute()
+        {
+            gameplayStatistics.Reset();
+        }
+    }
+}

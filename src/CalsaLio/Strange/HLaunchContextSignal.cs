@@ -1,0 +1,6 @@
+namespace CalsaLio.Strange
+{
+    public class HLaunchContextSignal : HSignal
+    {
+    }
+}

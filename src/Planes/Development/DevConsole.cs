@@ -1,0 +1,8 @@
+using UnityEngine;
+
+namespace Planes.Development
+{
+    public class DevConsole : MonoBehaviour
+    {
+    }
+}

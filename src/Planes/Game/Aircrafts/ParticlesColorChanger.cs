@@ -1,0 +1,39 @@
+using Planes.ObjectPool;
+using UnityEngine;
+
+namespace Planes.Game.Aircrafts
+{
+    public class ParticlesColorChanger : MonoBehaviour, IPoolObject
+    {
+        [SerializeField] private ParticleSystem.MinMaxGradient grayColor;
+
+        private ParticleSystem.MinMaxGradient defaultColor;
+        private ParticleSystem.MainModule particles;
+
+        private void Awake()
+        {
+            particles = GetComponent<ParticleSystem>().main;
+            
+            defaultColor = particles.startColor; 
+
+            var aircraft = GetComponentInParent<Aircraft>();
+            aircraft.AutoPilot.OnFlyingToStrip += SetDircetSkin;
+            aircraft.AutoPilot.OnFlyingOffStrip += SetIndirectSkin;
+        }
+        
+        private void SetDircetSkin()
+        {
+            particles.startColor = grayColor;
+        }
+        
+        private void SetIndirectSkin()
+        {
+            particles.startColor = defaultColor;
+        }
+        
+        public void Refresh()
+        {
+            SetIndirectSkin();
+        }
+    }
+}

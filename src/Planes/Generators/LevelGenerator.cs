@@ -1,0 +1,8 @@
+using UnityEngine;
+
+namespace Planes.Generators
+{
+    public class LevelGenerator : MonoBehaviour
+    {
+    }
+}
