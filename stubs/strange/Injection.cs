@@ -5,7 +5,7 @@ using System.Linq;
 using System.Reflection;
 using strange.extensions.injector.api;
 
-[AttributeUsage(AttributeTargets.Field | AttributeTargets.Property | AttributeTargets.Constructor)]
+[AttributeUsage(AttributeTargets.Field | AttributeTargets.Property)]
 public class InjectAttribute : Attribute
 {
 }
@@ -142,7 +142,7 @@ namespace strange.extensions.injector.impl
             if (type.IsAbstract || type.IsInterface) throw new InjectionException("Cannot instantiate " + type.FullName);
             var ctor = type.GetConstructors().OrderByDescending(c => c.GetParameters().Length).FirstOrDefault();
             object obj;
-            if (ctor == null) obj = Activator.CreateInstance(type);
+            if (ctor == null) obj = Activator.CreateInstance(type, true);
             else obj = ctor.Invoke(ctor.GetParameters().Select(p => Resolve(p.ParameterType, extras)).ToArray());
             early?.Invoke(obj); // singletons are cached before member injection so cycles resolve
             InjectMembers(obj, extras);

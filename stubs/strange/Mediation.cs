@@ -64,13 +64,14 @@ namespace strange.extensions.mediation.impl
         }
 
         // Inject the view, then per bound mediator: add it to the view's object, inject (the view
-        // itself is injectable by its type), OnRegister.
+        // itself is injectable by its type and base types), OnRegister.
         public void Mediate(View view)
         {
             var binder = (InjectionBinder)injectionBinder;
             binder.InjectMembers(view, null);
             if (!map.TryGetValue(view.GetType(), out var b)) return;
-            var extras = new Dictionary<Type, object> { [view.GetType()] = view };
+            var extras = new Dictionary<Type, object>();
+            for (var t = view.GetType(); t != typeof(MonoBehaviour); t = t.BaseType) extras[t] = view;
             foreach (var t in b.mediators)
             {
                 if (view == null) return;

@@ -9,12 +9,9 @@
 using System;
 using CalsaLio.Ads.API.Data;
 using CalsaLio.Ads.Implementation.Models;
-using CalsaLio.API.Models;
 using CalsaLio.Audio.API;
-using CalsaLio.AutoLetter.API;
 using CalsaLio.Core.Models;
 using CalsaLio.Core.Signals;
-using CalsaLio.LetterMagnet.API;
 using CalsaLio.Save;
 using CalsaLio.Score;
 using CalsaLio.Statistics.API;

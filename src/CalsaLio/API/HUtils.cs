@@ -6,7 +6,6 @@
 using CalsaLio.Ads.API.Data;
 using CalsaLio.Ads.API.Models;
 using CalsaLio.Ads.API.Signals;
-using CalsaLio.Environment.API.Signals;
 using CalsaLio.Utils.Extensions;
 using JetBrains.Annotations;
 using strange.framework.api;

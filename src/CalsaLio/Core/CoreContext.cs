@@ -38,6 +38,8 @@ namespace CalsaLio.Core
             Debug.Log("[CoreContext] mapBindings()");
             
             injectionBinder.Bind<IProfileModel>().To<ProfileModel>().ToSingleton().CrossContext();
+            injectionBinder.Bind<Profile.Nicknames.NicknameChangedSignal>().ToSingleton().CrossContext();
+            injectionBinder.Bind<AvatarChangedSignal>().ToSingleton().CrossContext();
             injectionBinder.Bind<ICustomSaveModel>().To<CustomSaveModel>().ToSingleton().CrossContext();
             // FindObjectOfType runs once, at binding time, so an AvatarsFactory must already be in
             // a loaded scene; the object found, or null, is what gets injected.

@@ -8,6 +8,8 @@ namespace CalsaLio.Score
 		{
 			injectionBinder.Bind<OnCurrentScoreChangeSignal>().ToSingleton().CrossContext();
 			injectionBinder.Bind<OnBestScoreChangeSignal>().ToSingleton().CrossContext();
+			injectionBinder.Bind<UpdateBestScoreSignal>().ToSingleton().CrossContext();
+			commandBinder.Bind<UpdateBestScoreSignal>().To<UpdateBestScoreCommand>();
 			
 			injectionBinder.Bind<IScoreModel>().To<ScoreModel>().ToSingleton().CrossContext();
 		}

@@ -1,4 +1,3 @@
-using CalsaLio.Audio.Installer;
 using UnityEngine;
 
 namespace CalsaLio.Settings

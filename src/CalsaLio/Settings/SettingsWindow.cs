@@ -1,4 +1,3 @@
-using CalsaLio.Audio.Installer;
 using CalsaLio.Windows;
 
 namespace CalsaLio.Settings

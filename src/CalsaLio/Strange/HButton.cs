@@ -1,5 +1,4 @@
 using DG.Tweening;
-using CalsaLio.Audio.Components;
 using CalsaLio.Utils.Extensions;
 using strange.extensions.mediation.impl;
 using UnityEngine;

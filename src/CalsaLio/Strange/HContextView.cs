@@ -12,7 +12,7 @@ namespace CalsaLio.Strange
 
         protected virtual void Awake()
         {
-            context = (T)Activator.CreateInstance(typeof(T), this);
+            context = (T)Activator.CreateInstance(typeof(T), new object[] { this });
         }
 
         private void Start()

@@ -1,7 +1,6 @@
 using System.Collections;
 using CalsaLio.Ads.API.Data;
 using CalsaLio.Config;
-using CalsaLio.Game.Strange;
 using CalsaLio.Utils;
 using JetBrains.Annotations;
 using UnityEngine;

@@ -1,4 +1,3 @@
-using CalsaLio.Scores.API;
 using CalsaLio.Statistics.API;
 using CalsaLio.Statistics.Structs;
 using CalsaLio.Utils;

@@ -14,7 +14,7 @@ namespace CalsaLio.GameplayUI.Continue.Commands
         {
             if (resultData.placement == AdPlacement.Continue)
             {
-                if(resultData.result == AdResult.Successfully)
+                if(resultData.result == AdResult.Finished)
                 {
                     gameContinue.Dispatch();
                 }

@@ -13,7 +13,7 @@ namespace CalsaLio.Economy.Bonuses.Currency.Commands
         
         public override void Execute()
         {
-            if (resultData.placement == AdPlacement.Currency && resultData.result == AdResultType.Success) 
+            if (resultData.placement == AdPlacement.Currency && resultData.result == AdResult.Finished) 
                 currencyBonus.Collect();
         }
     }

@@ -1,0 +1,12 @@
+namespace CalsaLio.Ads.API.Data
+{
+    public enum AdPlacement
+    {
+        Continue,
+        Currency,
+        Custom,
+        Death,
+        Restart,
+        SpeedUpWordTimer
+    }
+}

@@ -1,0 +1,9 @@
+namespace CalsaLio.Ads.API.Models
+{
+    public interface IAdsEnabledModel
+    {
+        bool AreAdsEnabled { get; }
+        void EnableAds(bool isEnabled);
+        void Init(IFullscreenAdsModel fullscreenAdsModel);
+    }
+}

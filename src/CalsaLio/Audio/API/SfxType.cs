@@ -1,0 +1,12 @@
+namespace CalsaLio.Audio.API
+{
+    public enum SfxType
+    {
+        Tap,
+        ToggleUp,
+        ToggleDown,
+        CoinRewardIntro,
+        CoinRewardExplode,
+        Locked
+    }
+}

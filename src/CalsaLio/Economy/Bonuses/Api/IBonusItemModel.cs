@@ -1,0 +1,9 @@
+/*
+ * Marks models that hand out customization items as bonuses.
+ */
+namespace CalsaLio.Economy.Bonuses.Api
+{
+    public interface IBonusItemModel
+    {
+    }
+}

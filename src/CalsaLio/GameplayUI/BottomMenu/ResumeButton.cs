@@ -1,0 +1,6 @@
+namespace CalsaLio.GameplayUI.BottomMenu
+{
+    public class ResumeButton : BottomMenuButton
+    {
+    }
+}

@@ -1,0 +1,11 @@
+namespace CalsaLio.GameplayUI.Config
+{
+    public enum GameplayUIColorType
+    {
+        MainColor,
+        ResumeButton,
+        ContinueBackground,
+        ContinueOutline,
+        TopBar
+    }
+}

@@ -1,0 +1,8 @@
+namespace CalsaLio.Windows
+{
+    public enum WindowFadeMode
+    {
+        Default,
+        FullScreen
+    }
+}
