@@ -41,7 +41,7 @@ namespace Planes.CoreModules
         private LevelsAsset levelsAsset;
 
         [SerializeField]
-        private Tutorial tutorial;
+        private Planes.Game.Tutorial tutorial;
 
         #endregion
 
@@ -57,7 +57,7 @@ namespace Planes.CoreModules
 
         public static LevelDataAsset LevelDataAsset => HApi.Utils.GetConfig<LevelDataAsset>();
 
-        public static Tutorial Tutorial => Instance.tutorial;
+        public static Planes.Game.Tutorial Tutorial => Instance.tutorial;
         
         public static CustomConfig CustomConfig => HApi.Utils.GetConfig<CustomConfig>();
 

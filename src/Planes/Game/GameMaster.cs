@@ -24,6 +24,8 @@ namespace Planes.Game
         public LevelController LevelController { get; private set; }
 
         [SerializeField] private Aircrafts.PlanesSpawner spawner;
+        [SerializeField] private UI.LevelFinishedView levelFinishedView;
+        [SerializeField] private UI.LevelFailedView levelFailedView;
 
         private bool isGameplayPaused;
 
@@ -78,6 +80,8 @@ namespace Planes.Game
         public void Begin()
         {
             onLevelStarted();
+            levelFinishedView.Hide();
+            levelFailedView.Hide();
 
             if (IsTutorialCompleted)
             {
@@ -178,6 +182,8 @@ namespace Planes.Game
         {
             Gameplay.EndLevel();
             onLevelFinished();
+            levelFinishedView.SetUp(LevelController.LvlData.LevelNumber, Score.ScoreController.LevelScore, LevelController.LvlData.LevelBonus);
+            levelFinishedView.Show();
             GamesLostInrow = 0;
             
             LevelController.IncrementLevel();
@@ -238,6 +244,8 @@ namespace Planes.Game
 
         void OnLevelFailed()
         {
+            levelFailedView.SetUp(Score.ScoreController.LevelScore, LevelController.LvlData.AircraftsToLandCount);
+            levelFailedView.Show();
             if(onLevelFailed != null)
             {
                 onLevelFailed.Invoke();

@@ -1,6 +1,6 @@
 using DG.Tweening;
 using Planes.Utilities;
-using Planes.Utilities.ScreenBounds.ScreenWorldPoints;
+using static Planes.Utilities.ScreenBounds.ScreenWorldPoints;
 using UnityEngine;
 
 namespace Planes.Game.Cam

@@ -1,0 +1,9 @@
+namespace Planes.Game.Landing
+{
+    public enum LandStripType
+    {
+        Hellicopter,
+        PlaneSmall,
+        PlaneBig
+    }
+}

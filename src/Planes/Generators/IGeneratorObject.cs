@@ -1,0 +1,7 @@
+namespace Planes.Generators
+{
+    public interface IGeneratorObject
+    {
+        void GeneratorAction();
+    }
+}

@@ -1,0 +1,9 @@
+namespace Planes.Levels
+{
+    public enum EnvironmentType
+    {
+        Meadow,
+        Desert,
+        Snow
+    }
+}

@@ -1,0 +1,7 @@
+namespace Planes.Sound
+{
+    [System.Serializable]
+    public class AudioData
+    {
+    }
+}

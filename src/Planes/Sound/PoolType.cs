@@ -1,0 +1,9 @@
+namespace Planes.Sound
+{
+    // How SoundData picks its next clip.
+    public enum PoolType
+    {
+        Ordered,
+        Random
+    }
+}

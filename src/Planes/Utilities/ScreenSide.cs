@@ -1,0 +1,10 @@
+namespace Planes.Utilities
+{
+    public enum ScreenSide
+    {
+        Upper,
+        Bottom,
+        Left,
+        Right
+    }
+}
