@@ -38,12 +38,12 @@ namespace Planes.Generators
             Collider2D pickedTarget;
             do
             {
-                pickedTarget = objects[iters];
-                iters++;
-                if(iters >= objects.Count - 1)
+                if(iters >= objects.Count)
                 {
                     return null;
                 }
+                pickedTarget = objects[iters];
+                iters++;
             }
             while (avoids.Any(x => x.Contains(pickedTarget) || avoids.Any(y => x.Any(z => z.IsTouching(pickedTarget)))));
 
