@@ -1,39 +1,15 @@
 /*
- * Applies the view config's colour for the view's colour type, and again when the config changes.
+ * Applies the view config's colour for the view's colour type.
  */
-using CalsaLio.Config;
 using CalsaLio.GameplayUI.Config;
-using CalsaLio.Strange;
 
 namespace CalsaLio.GameplayUI
 {
-    public class UIColorMediator : HMediator<UIColor>
+    public class UIColorMediator : ViewConfigMediator<UIColor>
     {
-        [Inject] private IConfigService configService;
-
-        private GameplayUIViewConfig config;
-
-        public override void OnRegister()
+        protected override void Apply(GameplayUIViewConfig viewConfig)
         {
-            config = configService.GetConfig<GameplayUIViewConfig>();
-            if (config != null)
-            {
-                config.OnChanged += OnConfigChanged;
-                View.SetColor(config.GetColor(View.ColorType));
-            }
-        }
-
-        private void OnConfigChanged(AbstractConfig changedConfig)
-        {
-            View.SetColor(config.GetColor(View.ColorType));
-        }
-
-        public override void OnRemove()
-        {
-            if (config != null)
-            {
-                config.OnChanged -= OnConfigChanged;
-            }
+            View.SetColor(viewConfig.GetColor(View.ColorType));
         }
     }
 }

@@ -1,39 +1,15 @@
 /*
- * Applies the view config's default font, and again when the config changes.
+ * Applies the view config's default font.
  */
-using CalsaLio.Config;
 using CalsaLio.GameplayUI.Config;
-using CalsaLio.Strange;
 
 namespace CalsaLio.GameplayUI
 {
-    public class UIFontMediator : HMediator<UIFont>
+    public class UIFontMediator : ViewConfigMediator<UIFont>
     {
-        [Inject] private IConfigService configService;
-
-        private GameplayUIViewConfig config;
-
-        public override void OnRegister()
+        protected override void Apply(GameplayUIViewConfig viewConfig)
         {
-            config = configService.GetConfig<GameplayUIViewConfig>();
-            if (config != null)
-            {
-                config.OnChanged += OnConfigChanged;
-                View.SetFont(config.defaultFont);
-            }
-        }
-
-        private void OnConfigChanged(AbstractConfig changedConfig)
-        {
-            View.SetFont(config.defaultFont);
-        }
-
-        public override void OnRemove()
-        {
-            if (config != null)
-            {
-                config.OnChanged -= OnConfigChanged;
-            }
+            View.SetFont(viewConfig.defaultFont);
         }
     }
 }
