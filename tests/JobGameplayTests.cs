@@ -271,7 +271,7 @@ public class JobGameplayTests
         Assert.True(Player.Until(() => Player.Ready("SkipContinueButton"), 6));
         Player.Click("SkipContinueButton");
         Assert.True(Player.Until(() => Player.Ready("ReplayButton"), 4));
-        Assert.Contains("Score: \"1\"", Player.Screen());
+        Assert.True(Player.Until(() => Play.Has("Score: \"1\""), 1));
         Assert.Equal(0, SdkMgr.ShownCount);
         var core = Core.Instance;
         Player.Click("ReplayButton");

@@ -90,15 +90,16 @@ namespace Host
             return done();
         }
 
-        // The object is shown and, if it is a button, can be pressed.
-        public static bool Ready(string name) => Find(name) is GameObject go && (go.GetComponent<Button>() is Button b ? b.IsInteractable() : true);
+        // The object is shown and, if it is a button, can be pressed (no window above it).
+        public static bool Ready(string name) => Find(name) is GameObject go && (go.GetComponent<Button>() is Button b ? b.IsInteractable() && !Covered(go) : true);
 
         public static bool Click(string name)
         {
             var go = Find(name);
-            bool handled = go != null && EventSystem.SendClick(go) != null;
+            GameObject handled = null;
+            if (go != null) Engine.Deliver(() => handled = Covered(go) ? null : EventSystem.SendClick(go));
             Frames(1);
-            return handled;
+            return handled != null;
         }
 
         // A finger down at a point or on an object; on a UI object it presses that object, elsewhere the game area.
@@ -114,9 +115,20 @@ namespace Host
         {
             touchAt = at;
             Input.SetTouch(ToScreen(at));
-            pressed = EventSystem.SendPointerDown(ui ?? Object.FindObjectOfType<InputController>()?.gameObject);
+            Engine.Deliver(() =>
+            {
+                var go = ui ?? Object.FindObjectOfType<InputController>()?.gameObject;
+                pressed = Covered(go) ? null : EventSystem.SendPointerDown(go);
+            });
             Frames(1);
             return pressed != null;
+        }
+
+        // The backdrop of the top open window (on the windows canvas, above the game UI) takes every press outside it.
+        private static bool Covered(GameObject go)
+        {
+            var top = Live().Select(g => g.GetComponent<Window>()).LastOrDefault(w => w != null);
+            return top != null && go != null && !go.transform.IsChildOf(top.transform);
         }
 
         // Drags the held finger to a point or an object, one step of at most 0.3 world units per frame.
@@ -146,7 +158,8 @@ namespace Host
         public static void Up()
         {
             Input.SetTouch(null);
-            if (pressed != null) EventSystem.SendPointerUp(pressed);
+            var up = pressed;
+            if (up != null) Engine.Deliver(() => EventSystem.SendPointerUp(up));
             pressed = null;
             Frames(1);
         }
@@ -179,7 +192,7 @@ namespace Host
         public static bool Type(string name, string text)
         {
             var field = Find(name)?.GetComponentInChildren<InputField>();
-            field?.Submit(text);
+            if (field != null) Engine.Deliver(() => field.Submit(text));
             Frames(1);
             return field != null;
         }

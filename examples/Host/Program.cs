@@ -2,19 +2,21 @@
 // file or stdin.  dotnet run --project examples/Host -- [script|-] [--prefs path] [--new] [--log]
 // PlayerPrefs persist in the prefs file (default examples/Host/player.prefs); --new deletes it first.
 using System;
+using System.Collections.Generic;
 using System.Globalization;
 using System.IO;
 using System.Linq;
 using CalsaLio.Ads.API.Data;
 using UnityEngine;
+using UnityEngine.Audio;
 
 namespace Host
 {
     public static class Program
     {
         private const string Help = "commands: wait <s> | sleep <s> (paced to real time) | until <object> [max s] | click <object>\n"
-            + "  | down <x y|object> | move <x y|object> | up | land <planeN> (straight path to its runway) | key <KeyCode>\n"
-            + "  | type <object> <text> | focus <true|false> | ad <Finished|Skipped|Failed> (next ad's result) | screen | quit";
+            + "  | down <x y|object> | move <x y|object> | up | land <planeN> (a path into its runway's approach end) | key <KeyCode>\n"
+            + "  | type <object> <text> | focus <true|false> | ad <Finished|Skipped|Failed> (every later ad's result) | screen | quit";
 
         public static int Main(string[] args)
         {
@@ -53,7 +55,8 @@ namespace Host
         }
 
         private static bool pace;
-        private static int errors;
+        private static int errors, sounds, vibrations;
+        private static AudioMixerSnapshot snapshot;
 
         private static void Run(string[] a)
         {
@@ -79,10 +82,18 @@ namespace Host
             if (!ok) Console.WriteLine($"? nothing to {a[0]} at '{(a.Length > 2 && a[0] != "type" && a[0] != "until" ? a[1] + " " + a[2] : a[1])}'");
         }
 
-        // Prints the exceptions the game threw since the last report.
+        // Prints the exceptions the game threw since the last report, then what a player heard, felt or saw outside
+        // the game's screen: sounds, vibration, the mixer snapshot and the address a link opened.
         private static void Report()
         {
             for (; errors < Engine.Errors.Count; errors++) Console.WriteLine("! " + Engine.Errors[errors].GetType().Name + ": " + Engine.Errors[errors].Message);
+            var outside = new List<string>();
+            if (AudioSource.Played.Count > sounds) outside.Add("sound " + string.Join(" ", AudioSource.Played.Skip(sounds).Select(c => c.name)));
+            if (Handheld.VibrateCount > vibrations) outside.Add("vibration");
+            if (AudioMixerSnapshot.Active != snapshot) outside.Add("mixer snapshot " + AudioMixerSnapshot.Active?.name);
+            if (Application.LastOpenedUrl != null) outside.Add("opens " + Application.LastOpenedUrl);
+            (sounds, vibrations, snapshot, Application.LastOpenedUrl) = (AudioSource.Played.Count, Handheld.VibrateCount, AudioMixerSnapshot.Active, null);
+            if (outside.Count > 0) Console.WriteLine("~ " + string.Join(" | ", outside));
         }
 
         // examples/Host (the folder of Host.csproj), found from the build output; else the current folder.

@@ -24,6 +24,7 @@ namespace UnityEngine
         internal static readonly Dictionary<string, Object> assets = new Dictionary<string, Object>();
         private static readonly List<(float at, bool scaled, Action a)> invokes = new List<(float, bool, Action)>();
         private static readonly List<GameObject> unborn = new List<GameObject>();
+        private static readonly List<Action> inputs = new List<Action>();
         private static int building;
         internal static SceneData buildScene;
 
@@ -31,6 +32,9 @@ namespace UnityEngine
         public static void RegisterAsset(string name, Object asset) => assets[name] = asset;
         public static void Invoke(float realSeconds, Action a) => Invoke(realSeconds, a, false);
         internal static void Invoke(float s, Action a, bool scaled) => invokes.Add(((scaled ? Time.time : Time.realtimeSinceStartup) + s, scaled, a));
+
+        // Host: runs `a` in the next frame where Unity's event system handles input: after the pending Starts, before Update.
+        public static void Deliver(Action a) => inputs.Add(a);
 
         public static GameObject NewPrefab(string name)
         {
@@ -75,7 +79,10 @@ namespace UnityEngine
                 foreach (Component c in go.comps.ToArray())
                     if (c is MonoBehaviour m) RefreshOne(m);
             if (!go.activeInHierarchy || !go.IsLive)
+            {
                 foreach (Coroutine r in routines) if (r.owner != null && r.owner.go == go) r.done = true;
+                foreach (Component c in go.comps) if (c is Rigidbody2D b) b.pending = null;   // re-enabled, a body starts from its Transform
+            }
             if (deep) foreach (Transform t in go.tr.children.ToArray()) Refresh(t.go);
         }
 
@@ -154,6 +161,12 @@ namespace UnityEngine
             behaviours.RemoveAll(b => b.destroyed);
             foreach (MonoBehaviour m in behaviours.ToArray())
                 if (m.running && !m.started && !m.destroyed) { m.started = true; SendRaw(m, "Start"); }
+            Action[] input = inputs.ToArray();
+            inputs.Clear();
+            foreach (Action a in input)
+            {
+                try { a(); } catch (Exception e) { Fail(e); }
+            }
             foreach (MonoBehaviour m in behaviours.ToArray())
                 if (m.running && m.started && !m.destroyed) SendRaw(m, "Update");
             TweenStep?.Invoke(Time.deltaTime, Time.unscaledDeltaTime);
@@ -234,7 +247,7 @@ namespace UnityEngine
             Resetting?.Invoke();
             foreach (GameObject g in objects) { g.destroyed = true; foreach (Component c in g.comps) c.destroyed = true; }
             foreach (Object a in assets.Values) a.destroyed = true;
-            objects.Clear(); behaviours.Clear(); routines.Clear(); toDestroy.Clear(); invokes.Clear(); unborn.Clear(); assets.Clear();
+            objects.Clear(); behaviours.Clear(); routines.Clear(); toDestroy.Clear(); invokes.Clear(); unborn.Clear(); inputs.Clear(); assets.Clear();
             building = 0; buildScene = null; QuitRequested = false; Errors.Clear();
             Time.Clear(); Application.Clear(); Screen.Clear(); PlayerPrefs.Clear(); Resources.Clear(); SceneManager.Clear();
         }
