@@ -4,6 +4,7 @@ using CalsaLio.API;
 using Host;
 using Planes.CoreModules;
 using Planes.Game.Aircrafts;
+using Planes.Game.Landing;
 using Planes.Game.Score;
 using Planes.Levels;
 using Planes.Save;
@@ -75,12 +76,13 @@ public class RuleGameplayTests : RuleTest
         Assert.Equal(5, HApi.Gameplay.GetBestScore());
     }
 
-    // A plane follows a drawn path at its speed and lands only on a path into its strip, once the rest of the
-    // path is shorter than its landing distance; the landing scores when the path ends.
+    // A plane follows a drawn path at its speed and lands only on a path into its strip's approach end, once the
+    // rest of the path is shorter than its landing distance; the landing scores when the path ends.
     [Fact]
     public void Path_FollowedAtSpeed_LandingWithinLandingDistance()
     {
         BootPastTutorial();
+        Set(Core.CustomConfig, "spawnInterval", 100f);        // one plane in the air
         Play();
         var (plane, name) = NextPlane();
         var path = plane.GetComponentInChildren<AirPath>();
@@ -103,15 +105,64 @@ public class RuleGameplayTests : RuleTest
         Assert.False(plane.IsLanding);                         // no strip at the end: flies on
         Assert.Equal(0, ScoreController.LevelScore);
 
-        routed.Remove(plane);
+        // a path into its strip from the far end (round the side, then in past the End light) does not snap
+        string Name() => "plane" + (Player.Aircrafts().Where(a => !a.IsLanding).ToList().IndexOf(plane) + 1);
         Assert.True(Player.Until(() => OnScreen(plane), 10));
-        name = "plane" + (Player.Aircrafts().Where(a => !a.IsLanding).ToList().IndexOf(plane) + 1);
-        Assert.True(Player.Land(name));
+        var strip = Object.FindObjectsOfType<LandingStrip>().First(s => s.Type == plane.TargetStripType).transform;
+        Vector3 aside = strip.right * (strip.position.x > 0 ? -1.2f : 1.2f), far = strip.Find("End").position + strip.up * 0.8f;
+        Vector3 beside = plane.transform.position + aside, side = far + aside;
+        Player.Down(Name());
+        Player.Move(beside.x, beside.y);
+        Player.Move(side.x, side.y);
+        Player.Move(far.x, far.y);
+        Player.Move(strip.position.x, strip.position.y);
+        Player.Up();
+        Assert.True(path.Exists);
+        closest = 9;
+        Assert.True(Player.Until(() =>
+        {
+            closest = Mathf.Min(closest, Vector2.Distance(plane.transform.position, strip.position));
+            return !path.Exists;
+        }, 15));
+        Assert.True(closest < 0.2f, "closest " + closest);
+        Player.Wait(1.5f);                                     // flies on, out of the strip's zone
+        Assert.False(plane.IsLanding);
+        Assert.Equal(0, ScoreController.LevelScore);
+        Assert.True(Player.Land(Name()));
         float left = -1;
         Assert.True(Player.Until(() => { left = path.DistanceToEnd; return plane.IsLanding; }, 15));
         Assert.InRange(left, 0.01f, 1f);                       // landing distance 1, before the path's end
         Assert.Equal(0, ScoreController.LevelScore);
         Assert.True(Player.Until(() => ScoreController.LevelScore == 1, 5));
+    }
+
+    // A continue in the tutorial brings its crashed planes back from the pool at their spawn points, off screen.
+    [Fact]
+    public void TutorialContinue_PlanesComeBackFromTheSides()
+    {
+        Player.Boot();
+        Assert.True(Player.Click("PlayButton"));
+        LandNext();
+        Assert.True(Player.Until(() => ScoreController.LevelScore == 1, 15));
+        Assert.True(Player.Until(() => Player.Aircrafts().Count(a => !a.IsLanding && OnScreen(a)) == 2, 10));
+        Vector2 p1 = Player.Find("plane1").transform.position, p2 = Player.Find("plane2").transform.position;
+        foreach (var (plane, to) in new[] { ("plane1", p2 + (p2 - p1).normalized), ("plane2", p1 + (p1 - p2).normalized) })
+        {
+            Player.Down(plane);
+            Player.Move(to.x, to.y);
+            Player.Up();
+        }
+        Assert.True(Player.Until(() => !Core.Instance.IsInGameplay, 10));   // they crash on their paths
+        Assert.True(Player.Until(() => Player.Ready("ContinueButton"), 3));
+        Assert.True(Player.Click("ContinueButton"));
+        Assert.True(Player.Until(() => Core.Instance.IsInGameplay, 2));
+        Assert.True(Player.Until(() => Player.Aircrafts().Count == 2, 3));
+        Player.Frames(2);
+        Assert.All(Player.Aircrafts(), a => Assert.False(OnScreen(a)));
+        Assert.True(Player.Until(() => Player.Aircrafts().All(OnScreen), 5));
+        Assert.True(Player.Land("plane1"));
+        Assert.True(Player.Land("plane2"));
+        Assert.True(Player.Until(() => Player.Find("LevelFinishedView") != null, 15));
     }
 
     // Tiers come from the config, a tier of 0 is dropped; the button wraps round; a level end resets to the first.

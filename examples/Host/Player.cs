@@ -172,13 +172,16 @@ namespace Host
             Up();
         }
 
-        // Draws the plane a straight path to the runway of its type.
+        // Draws the plane a straight path to the runway of its type, from the far side round a point off the approach end.
         public static bool Land(string plane)
         {
             var a = Find(plane)?.GetComponent<Aircraft>();
             var strip = Object.FindObjectsOfType<LandingStrip>().FirstOrDefault(s => s.Type == a?.TargetStripType);
             if (strip == null || !Down(plane)) return false;
-            Move(strip.transform.position.x, strip.transform.position.y);
+            Vector2 start = strip.gameObject.Kid("Start").transform.position, end = strip.gameObject.Kid("End").transform.position;
+            Vector2 at = strip.transform.position, approach = start + (start - end).normalized * 0.8f;
+            if (Vector3.Dot(touchAt - at, start - end) < 0) Move(approach.x, approach.y);
+            Move(at.x, at.y);
             Up();
             return true;
         }

@@ -267,7 +267,7 @@ namespace Host
             var line = new[] { (1.2f, -0.6f), (0.2f, 0.2f), (-1.5f, 0.6f), (-1.5f, 1.8f) }.Select((p, i) => Go("LinePoint" + i, tutorial).At(p.Item1, p.Item2)).ToArray();
             tutorial.Set<Tutorial>("tutorialLevelsAsset", Resources.Load<LevelsAsset>("Levels/TutorialLevels")).Set("linePoints", line)
                 .Set("secondSpawnPoints", new[] { Go("SecondSpawn0", tutorial).At(-3.4f, -1f), Go("SecondSpawn1", tutorial).At(3.4f, 0.5f) })
-                .Set("segments", 30).Set("aircraftPrefab", planes[LandStripType.PlaneSmall][0]).Set("spawnPoint", line[0]);
+                .Set("segments", 400).Set("aircraftPrefab", planes[LandStripType.PlaneSmall][0]).Set("spawnPoint", line[0]);
             var hint = Ui("TutorialHint", tutorial, typeof(Animation));
             hint.GetComponent<Animation>().clip = Ph<AnimationClip>("HandSwipe");
             hint.GetComponent<Animation>().wrapMode = WrapMode.Loop;
@@ -362,7 +362,8 @@ namespace Host
                 var strip = Piece(name);
                 strip.C<LandingStrip>().Set("type", type).Set("indicatorPrefab", indicator).Set("indicatorLocalPos", new Vector3(0, length / 2 + 0.6f, 0))
                     .Set("landingStart", new[] { Go("Start", strip).At(0, -length / 2), Go("End", strip).At(0, length / 2) });
-                Go("Snapper", strip, typeof(Snapper)).Layer(SnapLayer).Set<Snapper>("maxSnapAngle", 180f).gameObject.Box(0.9f, length + 0.3f, true);
+                // the snapper's up points out of the approach end (Start): a finger entering from the far end does not snap
+                Go("Snapper", strip, typeof(Snapper)).At(0, 0, 180).Layer(SnapLayer).Set<Snapper>("maxSnapAngle", 90f).gameObject.Box(0.9f, length + 0.3f, true);
                 var lights = Go("Lights", strip, typeof(Lights));
                 lights.Set<Lights>("lights", Enumerable.Range(0, 4).Select(i =>
                 {
