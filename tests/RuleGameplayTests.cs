@@ -95,12 +95,18 @@ public class RuleGameplayTests : RuleTest
         float before = path.DistanceToEnd;
         Player.Wait(1);
         Assert.InRange(before - path.DistanceToEnd, speed * 0.9f, speed * 1.1f);
-        float closest = 9;
-        Assert.True(Player.Until(() =>
+        // follows the path to its end; how close it came to `target` on the way
+        float Closest(Vector2 target)
         {
-            closest = Mathf.Min(closest, Vector2.Distance(plane.transform.position, to));
-            return !path.Exists;
-        }, 15));
+            float closest = 9;
+            Assert.True(Player.Until(() =>
+            {
+                closest = Mathf.Min(closest, Vector2.Distance(plane.transform.position, target));
+                return !path.Exists;
+            }, 15));
+            return closest;
+        }
+        float closest = Closest(to);
         Assert.True(closest < 0.2f, "closest " + closest);     // it went along the path to its end
         Assert.False(plane.IsLanding);                         // no strip at the end: flies on
         Assert.Equal(0, ScoreController.LevelScore);
@@ -118,12 +124,7 @@ public class RuleGameplayTests : RuleTest
         Player.Move(strip.position.x, strip.position.y);
         Player.Up();
         Assert.True(path.Exists);
-        closest = 9;
-        Assert.True(Player.Until(() =>
-        {
-            closest = Mathf.Min(closest, Vector2.Distance(plane.transform.position, strip.position));
-            return !path.Exists;
-        }, 15));
+        closest = Closest(strip.position);
         Assert.True(closest < 0.2f, "closest " + closest);
         Player.Wait(1.5f);                                     // flies on, out of the strip's zone
         Assert.False(plane.IsLanding);

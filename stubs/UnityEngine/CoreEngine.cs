@@ -147,6 +147,11 @@ namespace UnityEngine
             Debug.LogException(e);
         }
 
+        private static void Guarded(Action a)
+        {
+            try { a(); } catch (Exception e) { Fail(e); }
+        }
+
         // ---- frame ----
         public static void Frame()
         {
@@ -163,10 +168,7 @@ namespace UnityEngine
                 if (m.running && !m.started && !m.destroyed) { m.started = true; SendRaw(m, "Start"); }
             Action[] input = inputs.ToArray();
             inputs.Clear();
-            foreach (Action a in input)
-            {
-                try { a(); } catch (Exception e) { Fail(e); }
-            }
+            foreach (Action a in input) Guarded(a);
             foreach (MonoBehaviour m in behaviours.ToArray())
                 if (m.running && m.started && !m.destroyed) SendRaw(m, "Update");
             TweenStep?.Invoke(Time.deltaTime, Time.unscaledDeltaTime);
@@ -174,10 +176,7 @@ namespace UnityEngine
             foreach (MonoBehaviour m in behaviours.ToArray())
                 if (m.running && m.started && !m.destroyed) SendRaw(m, "LateUpdate");
             foreach (var inv in invokes.ToArray())
-                if (inv.at <= (inv.scaled ? Time.time : Time.realtimeSinceStartup) && invokes.Remove(inv))
-                {
-                    try { inv.a(); } catch (Exception e) { Fail(e); }
-                }
+                if (inv.at <= (inv.scaled ? Time.time : Time.realtimeSinceStartup) && invokes.Remove(inv)) Guarded(inv.a);
             RunRoutines(true);
             DestroyPending();
             FrameEnd?.Invoke();
