@@ -1,9 +1,11 @@
 using System.Collections.Generic;
 using System.Linq;
+using System.Reflection;
 using CalsaLio.API;
 using Host;
 using Planes.CoreModules;
 using Planes.Game.Aircrafts;
+using Planes.Game.Customisation;
 using Planes.Game.Landing;
 using Planes.Game.Score;
 using Planes.Levels;
@@ -135,6 +137,26 @@ public class RuleGameplayTests : RuleTest
         Assert.InRange(left, 0.01f, 1f);                       // landing distance 1, before the path's end
         Assert.Equal(0, ScoreController.LevelScore);
         Assert.True(Player.Until(() => ScoreController.LevelScore == 1, 5));
+    }
+
+    // A helipad has no approach end: a helicopter's path into it from above snaps and the helicopter lands.
+    [Fact]
+    public void Helipad_TakesHelicopterFromAbove()
+    {
+        BootPastTutorial();
+        var categories = (List<CustomisationController.AircraftCategory>)typeof(CustomisationController)
+            .GetField("categories", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(Planes.Utilities.PlanesSingleton<CustomisationController>.Instance);
+        categories.RemoveAll(c => c.stripType != LandStripType.Hellicopter);   // only helicopters come
+        Play();
+        var (heli, name) = NextPlane();
+        var pad = Object.FindObjectsOfType<LandingStrip>().First(s => s.Type == LandStripType.Hellicopter).transform.position;
+        float side = pad.x + (pad.x < 0 ? 1.2f : -1.2f);      // round the side, then down onto the pad
+        Player.Down(name);
+        Player.Move(side, pad.y + 0.8f);
+        Player.Move(pad.x, pad.y + 0.8f);
+        Player.Move(pad.x, pad.y);
+        Player.Up();
+        Assert.True(Player.Until(() => heli.IsLanding, 30));
     }
 
     // A continue in the tutorial brings its crashed planes back from the pool at their spawn points, off screen.

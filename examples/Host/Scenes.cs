@@ -357,13 +357,13 @@ namespace Host
             var heliIndicator = Prefab("HelipadIndicator", true, typeof(HelipadIndicator));
             heliIndicator.Set<HelipadIndicator>("indicatorGraphics", new[] { (0, 1), (1, 0), (0, -1), (-1, 0) }
                 .Select(p => Ui("Arrow", heliIndicator, typeof(Image)).At(p.Item1 * 0.6f, p.Item2 * 0.6f)));
-            GameObject Strip(string name, LandStripType type, float length, GameObject indicator)
+            GameObject Strip(string name, LandStripType type, float length, GameObject indicator, float maxSnapAngle = 90f)
             {
                 var strip = Piece(name);
                 strip.C<LandingStrip>().Set("type", type).Set("indicatorPrefab", indicator).Set("indicatorLocalPos", new Vector3(0, length / 2 + 0.6f, 0))
                     .Set("landingStart", new[] { Go("Start", strip).At(0, -length / 2), Go("End", strip).At(0, length / 2) });
-                // the snapper's up points out of the approach end (Start): a finger entering from the far end does not snap
-                Go("Snapper", strip, typeof(Snapper)).At(0, 0, 180).Layer(SnapLayer).Set<Snapper>("maxSnapAngle", 90f).gameObject.Box(0.9f, length + 0.3f, true);
+                // the snapper's up points out of the approach end (Start): a finger entering a runway from the far end does not snap
+                Go("Snapper", strip, typeof(Snapper)).At(0, 0, 180).Layer(SnapLayer).Set<Snapper>("maxSnapAngle", maxSnapAngle).gameObject.Box(0.9f, length + 0.3f, true);
                 var lights = Go("Lights", strip, typeof(Lights));
                 lights.Set<Lights>("lights", Enumerable.Range(0, 4).Select(i =>
                 {
@@ -378,7 +378,7 @@ namespace Host
                 ["environmentType"] = env, ["background"] = Piece("Background"), ["tower"] = tower, ["trees"] = new[] { Piece("Tree"), Piece("Bush") },
                 ["bigLanding"] = Strip("BigStrip", LandStripType.PlaneBig, 1.6f, planeIndicator),
                 ["smallLanding"] = Strip("SmallStrip", LandStripType.PlaneSmall, 1.2f, planeIndicator),
-                ["heliPad"] = Strip("Helipad", LandStripType.Hellicopter, 0.4f, heliIndicator)
+                ["heliPad"] = Strip("Helipad", LandStripType.Hellicopter, 0.4f, heliIndicator, 180f)
             };
         }
     }
