@@ -162,6 +162,11 @@ public class JobGameplayTests
         Assert.Equal(at, plane.position);
         Assert.True(Player.Until(() => Player.Ready("ResumeButton"), 2));
         Assert.Empty(Engine.Errors);
+
+        Player.Click("RestartButton");   // playing again while the menu still turns to the start state
+        Play.Start();
+        Player.Wait(2);
+        Assert.Null(Player.Find("CustomizationButton"));
     }
 
     [Fact] // job 9

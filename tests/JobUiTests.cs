@@ -79,6 +79,12 @@ public class JobUiTests
         Assert.True(Player.Until(() => Player.Aircrafts().Count > 0, 5));
         Assert.All(Player.Aircrafts(), a => Assert.EndsWith("_1(Clone)", a.name));
         Assert.Empty(Engine.Errors);
+
+        var gift = new CustomizationID("PlaneSmall", "PlaneSmall_2");
+        RuleKit.Get<CalsaLio.Economy.IEconomyModel>().UnlockCustomizationItem(gift);   // unlocked, not activated
+        PlayerPrefs.Save();
+        Player.Boot(Play.PrefsFile);
+        Assert.True(RuleKit.Get<CalsaLio.Economy.IEconomyModel>().IsCustomizationItemUnlocked(gift));
     }
 
     [Fact] // job 12
@@ -138,6 +144,18 @@ public class JobUiTests
         Assert.False(PlayerPrefs.HasKey("CalsaLio.Game.BestScore"));
         Assert.False(PlayerPrefs.HasKey("CalsaLio.Audio.Music"));
         Assert.Equal(0, PlayerPrefs.GetInt("CalsaLio.Ads.isInterstitalAdsEnabled", 1));
+        Assert.Empty(Engine.Errors);
+    }
+
+    [Fact] // job 14, without a clear data config
+    public void Settings_WithoutClearDataConfig_OpensAndCloses()
+    {
+        Play.Boot();
+        var configs = typeof(CalsaLio.Config.ConfigService).GetField("configMap", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic);
+        ((System.Collections.IDictionary)configs.GetValue(RuleKit.Get<CalsaLio.Config.IConfigService>())).Remove(typeof(CalsaLio.Settings.ClearData.ClearDataConfig));
+        Open("SettingsButton", "SettingsWindow");
+        Player.Key(KeyCode.Escape);
+        Assert.True(Player.Until(() => Player.Find("SettingsWindow") == null, 2));
         Assert.Empty(Engine.Errors);
     }
 

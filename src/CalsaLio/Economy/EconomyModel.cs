@@ -186,6 +186,7 @@ namespace CalsaLio.Economy
 			if (!CustomizationSave.HasItemUnlocked(id))
 			{
 				CustomizationSave.SetItemUnlocked(id);	
+				SaveMyCusotomizationItems();
 				OnCustomizationUnlocked.Dispatch(id);
 			}
 		}

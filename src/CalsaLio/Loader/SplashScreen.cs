@@ -37,7 +37,7 @@ namespace CalsaLio.Loader
 		
 		private void TryHideSplashScreen()
 		{
-			Destroy(gameObject);
+			Hide();
 		}
 		
 		private void Hide()

@@ -15,26 +15,31 @@ namespace CalsaLio.GameplayUI.BottomMenu
 
         public void SetStartState()
         {
+            StopAllCoroutines();
             StartCoroutine(ActivateButtons(q => q.startState));
         }
 
         public void SetGameplayState()
         {
+            StopAllCoroutines();
             StartCoroutine(ActivateButtons(q => q.gameplayState));
         }
 
         public void SetPauseState()
         {
+            StopAllCoroutines();
             StartCoroutine(ActivateButtons(q => q.pauseState));
         }
 
         public void SetContinueState()
         {
+            StopAllCoroutines();
             StartCoroutine(ActivateButtons(q => q.continueState));
         }
         
         public void SetResultState()
         {
+            StopAllCoroutines();
             StartCoroutine(ActivateButtons(q => q.resultState));
         }
 

@@ -30,7 +30,8 @@ namespace CalsaLio.Settings.ClearData
 		
 		public override void OnRemove()
 		{
-			Config.OnChanged -= OnConfigChanged;
+			if (Config != null)
+				Config.OnChanged -= OnConfigChanged;
 		}
 		
 		private void OnConfigChanged(AbstractConfig abstractConfig)

@@ -30,6 +30,7 @@ namespace CalsaLio.Ads.Implementation.Commands
 			}
 			else
 			{
+				customAction.Dispatch(false);
 				Clean();
 			}
 		}

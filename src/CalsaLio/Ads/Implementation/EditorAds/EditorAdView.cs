@@ -13,6 +13,12 @@ namespace CalsaLio.Ads.Implementation.EditorAds
 
 		protected override void Awake()
 		{
+			// The editor test ads exist only in the editor; a player build removes the view.
+			if (Application.isEditor)
+			{
+				base.Awake();
+				return;
+			}
 			Destroy(gameObject);
 		}
 

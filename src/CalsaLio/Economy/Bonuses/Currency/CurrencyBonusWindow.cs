@@ -194,10 +194,9 @@ namespace CalsaLio.Economy.Bonuses.Currency
         private Vector3 GetPointInCircle(float radius)
         {
             var t = Mathf.Deg2Rad * Random.Range(0f,360f);
-            var x = Random.Range(0f,radius) * Mathf.Cos(t);
-            
-            var u = Mathf.Deg2Rad * Random.Range(0f,360f);
-            var y = Random.Range(0f,radius) * Mathf.Sin(u);
+            var r = Random.Range(0f,radius);
+            var x = r * Mathf.Cos(t);
+            var y = r * Mathf.Sin(t);
 
             return new Vector3(x, y, 0f);
         }

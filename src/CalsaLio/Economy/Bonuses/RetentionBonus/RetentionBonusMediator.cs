@@ -33,6 +33,9 @@ namespace CalsaLio.Economy.Bonuses.RetentionBonus
                 var amount = bonusData.Amount;
                 var secondsToCollect = retentionModel.SecondsToCollect;
 
+                if (!View.gameObject.activeSelf)
+                    View.Show();
+
                 View.BuildView(sprite, secondsToCollect, amount);
             }
         }

@@ -92,6 +92,8 @@ namespace CalsaLio.Economy.Bonuses.RetentionBonus
                 SecondsToCollect += bonusData.SecondsToClaim - CachedCollectSeconds;
                 CachedCollectSeconds = bonusData.SecondsToClaim;
             }
+
+            OnChangeBonus.Dispatch(bonusData);
         }
 
         private static bool HasNextBonusInitialized()
@@ -132,6 +134,9 @@ namespace CalsaLio.Economy.Bonuses.RetentionBonus
         public IBonusData GetBonusData()
         {
             IBonusData potentialBonusData = null;
+
+            if (retentionBonusConfig == null)
+                return null;
 
             if (economy.HasCustomizationItems())
             {
@@ -198,7 +203,7 @@ namespace CalsaLio.Economy.Bonuses.RetentionBonus
 
         public bool IsItemInBonus(API.CustomizationID id)
         {
-            return retentionBonusConfig.itemsBonuses.Any(q => q.customizationID.Equals(id));
+            return retentionBonusConfig != null && retentionBonusConfig.itemsBonuses.Any(q => q.customizationID.Equals(id));
         }
     }
 }
