@@ -157,6 +157,11 @@ public class JobApiTests
             Assert.DoesNotContain(touching, picked);   // touches the avoided collider
             Assert.Equal(picked.Count, picked.Distinct().Count());
         }
+        var pair = new GameObject("Pair");
+        var free = Go("Free", pair).At(9, 9).Box(1, 1, false);
+        var pairObjects = new List<Collider2D> { Go("Near", pair).At(0.5f, 0).Box(1, 1, false), free };
+        pair.AddComponent<GeneratorPart>().Set("objects", pairObjects).Set("objectCountRange", new F { ["min"] = 1f, ["max"] = 1f });
+        Assert.Equal(new[] { free }, pair.GetComponent<GeneratorPart>().Gen(new List<Collider2D> { avoidCol }));   // the only pick is the last object
 
         var tree = new GameObject("GenTree");
         var spawner = new GameObject("Spawner").At(1, 2, 90);

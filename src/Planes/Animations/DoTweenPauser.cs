@@ -1,3 +1,4 @@
+using DG.Tweening;
 using Planes.Utilities;
 using UnityEngine;
 
@@ -29,7 +30,7 @@ namespace Planes.Animations
 
         private void PlayAnimation()
         {
-            doTweenAnimation.Play();
+            doTweenAnimation.Tweener.Play();
         }
 
         private void PauseAnimation()

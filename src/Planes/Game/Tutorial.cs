@@ -75,6 +75,9 @@ namespace Planes.Game
             PlanesSave save = HApi.Gameplay.GetCustomSave<PlanesSave>();
             save.IsTutorialCompleted = true;
             HApi.Gameplay.SetCustomSave<PlanesSave>(save);
+            Core.GameInput.OnAircraftTouched -= OnAircraftTouched;
+            Core.GameInput.OnAircraftOnTarget -= OnAircraftOntarget;
+            Core.GameInput.OnAircraftUntouched -= OnAircraftUntouched;
             Destroy();
         }
 

@@ -47,7 +47,7 @@ namespace Planes.Generators
             }
             while (avoids.Any(x => x.Contains(pickedTarget) || avoids.Any(y => x.Any(z => z.IsTouching(pickedTarget)))));
 
-            if (iters >= objects.Count - 1)
+            if (iters >= objects.Count)
             {
                 Debug.LogError("max iters " + name);
             }

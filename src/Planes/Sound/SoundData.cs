@@ -38,7 +38,7 @@ namespace Planes.Sound
             if (clips.Count <= 0)
                 return null;
 
-            currentClipIndex += Random.Range(1, clips.Count - 1);
+            currentClipIndex += Random.Range(1, clips.Count);
             currentClipIndex %= clips.Count;
             return clips[currentClipIndex];
         }

@@ -1,6 +1,7 @@
 using System.Collections;
 using System.Collections.Generic;
 using DG.Tweening;
+using Planes.Utilities;
 using UnityEngine;
 using UnityEngine.UI;
 
@@ -35,7 +36,7 @@ namespace Planes.Tutorial
         {
             foreach (var component in tutorialComponents)
             {
-                component.color += new Color(0f, 0f, 0f, 1f);
+                component.color = component.color.SetAlpha(1f);
             }
         }
 

@@ -72,6 +72,8 @@ namespace Planes.Game.Aircrafts
             if (speedTiers.Count < 2)
             {
                 Destroy(gameObject);
+                if (speedTiers.Count == 0)
+                    return;
             }
             SetCurretGameSpeed();
             SetCurrentButtonImg();
