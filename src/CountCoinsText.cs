@@ -22,22 +22,21 @@ public class CountCoinsText : MonoBehaviour
         }
         else
         {
-            GameObject timGO = GameObject.Find("SoftCurrencyText");
-            if (timGO != null)
+            GameObject softCurrencyTextObject = GameObject.Find("SoftCurrencyText");
+            if (softCurrencyTextObject != null)
             {
-                Text tText = timGO.GetComponent<Text>();
-                initCoinCount = int.Parse(tText.text);
-                coinsText = tText;
+                Text softCurrencyText = softCurrencyTextObject.GetComponent<Text>();
+                initCoinCount = int.Parse(softCurrencyText.text);
+                coinsText = softCurrencyText;
             }
         }
     }
 
-    public int CurGetCoinCount()
+    public int GetCollectedCoinCount()
     {
         if (coinsText != null)
         {
-            int tGetCurCoin = int.Parse(coinsText.text) - initCoinCount;
-            return tGetCurCoin;
+            return int.Parse(coinsText.text) - initCoinCount;
         }
         return 0;
     }

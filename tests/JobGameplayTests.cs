@@ -203,7 +203,7 @@ public class JobGameplayTests
         Assert.True(Player.Until(() => HApi.Economy.GetSoftCurrency() == 1, 10));
         Assert.Equal(1, PlayerPrefs.GetInt("CalsaLio.Game.SoftCurrency"));
         Assert.Contains("SoftCurrencyText: \"1\"", Player.Screen());
-        Assert.Equal(1, CountCoinsText.instance.CurGetCoinCount());
+        Assert.Equal(1, CountCoinsText.instance.GetCollectedCoinCount());
         Assert.Empty(Engine.Errors);
     }
 

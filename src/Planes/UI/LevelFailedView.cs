@@ -47,7 +47,7 @@ namespace Planes.UI
         private void OnEnable()
         {
             PlayAnimations();
-            getCoinText.text = countCoinsText.CurGetCoinCount().ToString();
+            getCoinText.text = countCoinsText.GetCollectedCoinCount().ToString();
         }
 
         private void PlayAnimations()
