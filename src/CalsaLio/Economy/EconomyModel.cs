@@ -128,7 +128,7 @@ namespace CalsaLio.Economy
 			if (IsCustomizationItemUnlocked(id) || TryBuyItem(id))
 			{
 				CustomizationSave.SetActiveItem(id);
-				SaveMyCusotomizationItems();
+				SaveCustomizationItems();
                     
 				OnCustomizationActivated.Dispatch(id);
 			}
@@ -186,7 +186,7 @@ namespace CalsaLio.Economy
 			if (!CustomizationSave.HasItemUnlocked(id))
 			{
 				CustomizationSave.SetItemUnlocked(id);	
-				SaveMyCusotomizationItems();
+				SaveCustomizationItems();
 				OnCustomizationUnlocked.Dispatch(id);
 			}
 		}
@@ -196,7 +196,7 @@ namespace CalsaLio.Economy
 			return CustomizationSave.HasItemUnlocked(id);
 		}
 
-		private void SaveMyCusotomizationItems()
+		private void SaveCustomizationItems()
 		{
 			string json = JsonUtility.ToJson(CustomizationSave);
 			HPlayerPrefs.SetString(CUSTOMIZATION_ITEMS_SAVE_KEY, json);

@@ -6,24 +6,24 @@ namespace CalsaLio.Loader
 	public class SplashScreen : MonoBehaviour
 	{
 		private bool isLogoEnd;
-		private bool isLoadGame;
+		private bool isGameLoaded;
 		
 		[SerializeField]
 		private string hidingTriggerName = "Hide"; 
 		
 		private void Awake()
 		{
-			StartCoroutine(OpenSplashScene());
+			StartCoroutine(WaitForLogoEnd());
 			SceneManager.sceneLoaded += OnLoadScene;
 		}
 		
 		private void Update()
 		{
-			if (isLogoEnd && isLoadGame)
+			if (isLogoEnd && isGameLoaded)
 				TryHideSplashScreen();
 		}
 		
-		private System.Collections.IEnumerator OpenSplashScene()
+		private System.Collections.IEnumerator WaitForLogoEnd()
 		{
 			yield return new WaitForSeconds(3f);
 			isLogoEnd = true;
@@ -32,7 +32,7 @@ namespace CalsaLio.Loader
 		private void OnLoadScene(Scene scene, LoadSceneMode mode)
 		{
 			if (scene.name == "Gameplay")
-				isLoadGame = true;
+				isGameLoaded = true;
 		}
 		
 		private void TryHideSplashScreen()

@@ -21,7 +21,7 @@ namespace CalsaLio.Economy.Customization
 			View.OnInitialization += OnViewInitialization;
 
 			economy.OnCustomizationUnlocked.AddListener(OnCustomizationItemUnlocked);
-			economy.OnCustomizationActivated.AddListener(OncustomizationItemActivated);
+			economy.OnCustomizationActivated.AddListener(OnCustomizationItemActivated);
 			economy.OnCustomizationUnlockFailed.AddListener(OnCustomizationItemUnlockFailed);
 			EconomyConfig config = configService.GetConfig<EconomyConfig>();
 			config.OnChanged += OnConfigUpdate;
@@ -55,7 +55,7 @@ namespace CalsaLio.Economy.Customization
             }
         }
 
-        private void OncustomizationItemActivated(CustomizationID itemIdentifier)
+        private void OnCustomizationItemActivated(CustomizationID itemIdentifier)
         {
             if (View.ID.categoryID == itemIdentifier.categoryID)
             {
@@ -86,7 +86,7 @@ namespace CalsaLio.Economy.Customization
             View.OnInitialization -= OnViewInitialization;
 
             economy.OnCustomizationUnlocked.RemoveListener(OnCustomizationItemUnlocked);
-            economy.OnCustomizationActivated.RemoveListener(OncustomizationItemActivated);
+            economy.OnCustomizationActivated.RemoveListener(OnCustomizationItemActivated);
             economy.OnCustomizationUnlockFailed.RemoveListener(OnCustomizationItemUnlockFailed);
 			
 			EconomyConfig config = configService.GetConfig<EconomyConfig>();

@@ -9,15 +9,15 @@ namespace CalsaLio.Statistics.Implementation
     [UsedImplicitly]
     public class GameplayStatisticsModel : PropertiesStringHelper, IGameplayStatistics
     {
-        private int softCurrency;
-        public int AddedGameplayCurrency { get => softCurrency; set => softCurrency = value; }
+        private int addedGameplayCurrency;
+        public int AddedGameplayCurrency { get => addedGameplayCurrency; set => addedGameplayCurrency = value; }
 
         public float LastGameStartTime { private get; set; }
         public float LastGameEndTime { private get; set; }
 
         public void Reset()
         {
-            softCurrency = 0;
+            addedGameplayCurrency = 0;
             
             LastGameStartTime = Time.unscaledTime;
             LastGameEndTime = 0f;
