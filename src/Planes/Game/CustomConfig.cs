@@ -37,7 +37,7 @@ namespace Planes.Game
         public int GamesLostToShowSkipButton => gamesLostToShowSkipButton;
         public int MinLevelToShowSkipButton => minLevelToShowSkipButton;
         public float SpawnInterval => spawnInterval;
-        public MinMax SoftCurrentSpawnInterval => softCurrentSpawnInterval;
+        public MinMax SoftCurrencySpawnInterval => softCurrentSpawnInterval;
         public int MaxCurrencyPerLevel => maxCurrencyPerLevel;
         public bool IsMapEnabled => isMapEnabled;
     }

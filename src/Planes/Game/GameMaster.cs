@@ -33,7 +33,7 @@ namespace Planes.Game
 
         private int aircraftSpawned = 0;
 
-        public static int GamesLostInrow = 0;
+        public static int GamesLostInRow = 0;
 
         private bool IsTutorialCompleted
         {
@@ -184,7 +184,7 @@ namespace Planes.Game
             onLevelFinished();
             levelFinishedView.SetUp(LevelController.LvlData.LevelNumber, Score.ScoreController.LevelScore, LevelController.LvlData.LevelBonus);
             levelFinishedView.Show();
-            GamesLostInrow = 0;
+            GamesLostInRow = 0;
             
             LevelController.IncrementLevel();
             StopAllCoroutines();
@@ -214,7 +214,7 @@ namespace Planes.Game
             }
 
             Sound.SoundController.Instance.PlaySound(Sound.SoundType.Crash);
-            GamesLostInrow++;
+            GamesLostInRow++;
             Core.Instance.LoseGame();
         }
 

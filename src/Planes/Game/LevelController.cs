@@ -27,11 +27,11 @@ namespace Planes.Game
         }
         public void LoadNextLevel()
         {
-            Destroylevel();
+            DestroyLevel();
             LoadCurrentLevel();
         }
 
-        private void Destroylevel()
+        private void DestroyLevel()
         {
             Core.LevelSpawner.DestroyLevel();
             DespawnAircrafts();
@@ -55,7 +55,7 @@ namespace Planes.Game
 
         public void RestartLevel()
         {
-            Destroylevel();
+            DestroyLevel();
             DespawnAircrafts();
             LoadCurrentLevel();
         }
@@ -71,7 +71,7 @@ namespace Planes.Game
 
         public void RestartTutorial()
         {
-            Destroylevel();
+            DestroyLevel();
             DespawnAircrafts();
             LoadTutorialLevel();
         }

@@ -50,7 +50,7 @@ namespace Planes.Game
                 return;
             }
             Core.GameInput.OnAircraftTouched += OnAircraftTouched;
-            Core.GameInput.OnAircraftOnTarget += OnAircraftOntarget;
+            Core.GameInput.OnAircraftOnTarget += OnAircraftOnTarget;
             Core.GameInput.OnAircraftUntouched += OnAircraftUntouched;
             InitLine();
         }
@@ -76,7 +76,7 @@ namespace Planes.Game
             save.IsTutorialCompleted = true;
             HApi.Gameplay.SetCustomSave<PlanesSave>(save);
             Core.GameInput.OnAircraftTouched -= OnAircraftTouched;
-            Core.GameInput.OnAircraftOnTarget -= OnAircraftOntarget;
+            Core.GameInput.OnAircraftOnTarget -= OnAircraftOnTarget;
             Core.GameInput.OnAircraftUntouched -= OnAircraftUntouched;
             Destroy();
         }
@@ -86,7 +86,7 @@ namespace Planes.Game
             Object.Destroy(gameObject);
         }
 
-        private void OnAircraftOntarget(Aircraft aircraft)
+        private void OnAircraftOnTarget(Aircraft aircraft)
         {
             aircraft.AutoPilot.ResumeMovement();
             Core.GameInput.OnAircraftUntouched -= OnAircraftUntouched;

@@ -105,8 +105,7 @@ namespace Planes.GameInput
             if (hits.Length > 0)
             {
                 RaycastHit2D hit = GetClosest(hits, mousePos);
-                GameObject hitted = hit.transform.gameObject;
-                Aircraft aircraft = hitted.GetComponent<Aircraft>();
+                Aircraft aircraft = hit.transform.gameObject.GetComponent<Aircraft>();
                 if (aircraft && !aircraft.IsLanding)
                 {
                     TouchedAircraft = aircraft;

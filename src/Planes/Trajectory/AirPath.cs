@@ -121,13 +121,13 @@ namespace Planes.Trajectory
             return (newPoint - previousPosition).sqrMagnitude > Data.SqrMinPixelMove && canDraw;
         }
 
-        public void EndPath(Vector3[] newPoint)
+        public void EndPath(Vector3[] newPoints)
         {
             if (canDraw)
             {
-                for (int i = 0; i < newPoint.Length; i++)
+                for (int i = 0; i < newPoints.Length; i++)
                 {
-                    AddPoint(newPoint[i]);
+                    AddPoint(newPoints[i]);
                 }
 
                 SetFinished();

@@ -57,7 +57,7 @@ namespace Planes.Game.Aircrafts
         {
             airPath.StartNewPath();
 
-            var velocity = (Vector2) rb.velocity.normalized * Time.deltaTime;
+            var velocity = rb.velocity.normalized * Time.deltaTime;
             airPath.UpdatePath(transform.position + new Vector3(velocity.x, velocity.y));
 
             IsFlyingToStrip = false;
@@ -169,10 +169,10 @@ namespace Planes.Game.Aircrafts
             }
             else
             {
-                var refelecRotation = Vector3
+                var reflectedDirection = Vector3
                     .Reflect(GetVelocityVector().normalized, contacts.LastOrDefault().normal);
 
-                target = transform.position + refelecRotation * 3f;
+                target = transform.position + reflectedDirection * 3f;
             }
 
             ResetPath();
@@ -182,9 +182,9 @@ namespace Planes.Game.Aircrafts
             OnFlyingOffStrip.Invoke();
         }
 
-        private void OnPause(bool isGameplaypaused)
+        private void OnPause(bool isGameplayPaused)
         {
-            if (isGameplaypaused)
+            if (isGameplayPaused)
             {
                 StopMovement();
             }

@@ -15,10 +15,10 @@ namespace Planes.Game.Aircrafts
             particles = GetComponent<ParticleSystem>();
 
             var aircraft = GetComponentInParent<Aircraft>();
-            aircraft.OnLand += FadeAlpha;
+            aircraft.OnLand += StopParticles;
         }
 
-        private void FadeAlpha()
+        private void StopParticles()
         {
             particles.Stop();
         }

@@ -17,23 +17,23 @@ namespace Planes.Game.Aircrafts
             defaultColor = particles.startColor; 
 
             var aircraft = GetComponentInParent<Aircraft>();
-            aircraft.AutoPilot.OnFlyingToStrip += SetDircetSkin;
-            aircraft.AutoPilot.OnFlyingOffStrip += SetIndirectSkin;
+            aircraft.AutoPilot.OnFlyingToStrip += SetDirectPathColor;
+            aircraft.AutoPilot.OnFlyingOffStrip += SetIndirectPathColor;
         }
         
-        private void SetDircetSkin()
+        private void SetDirectPathColor()
         {
             particles.startColor = grayColor;
         }
         
-        private void SetIndirectSkin()
+        private void SetIndirectPathColor()
         {
             particles.startColor = defaultColor;
         }
         
         public void Refresh()
         {
-            SetIndirectSkin();
+            SetIndirectPathColor();
         }
     }
 }

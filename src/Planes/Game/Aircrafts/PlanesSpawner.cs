@@ -24,7 +24,7 @@ namespace Planes.Game.Aircrafts
 
         public void SpawnOnRandomPosition()
         {
-            currentSpawnSide = RandomizeNexSpawn();
+            currentSpawnSide = RandomizeNextSpawn();
 
             var aircraft = PlanesSingleton<Customisation.CustomisationController>.Instance.GetRandom();
             
@@ -50,7 +50,7 @@ namespace Planes.Game.Aircrafts
             return t;
         }
 
-        private int RandomizeNexSpawn()
+        private int RandomizeNextSpawn()
         {
             var curSpawn = Random.Range(0, 4);
 

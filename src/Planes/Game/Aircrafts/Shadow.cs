@@ -17,9 +17,9 @@ namespace Planes.Game.Aircrafts
 
         private Vector3 GetOffsetByScale()
         {
-            var gitInOtherScale = 1f * (-1f - zeroOffsetScale);
+            var offsetFactorAtZeroScale = -1f - zeroOffsetScale;
             
-            var t = Mathf.Lerp(gitInOtherScale, 1f, target.localScale.x);
+            var t = Mathf.Lerp(offsetFactorAtZeroScale, 1f, target.localScale.x);
             return Vector3.Lerp(Vector3.zero, offset, t);
         }
 

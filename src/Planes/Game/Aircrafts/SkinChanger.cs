@@ -15,11 +15,11 @@ namespace Planes.Game.Aircrafts
             spriteRenderer = GetComponent<SpriteRenderer>();
 
             var aircraft = GetComponentInParent<Aircraft>();
-            aircraft.AutoPilot.OnFlyingToStrip += SetDircetSkin;
+            aircraft.AutoPilot.OnFlyingToStrip += SetDirectSkin;
             aircraft.AutoPilot.OnFlyingOffStrip += SetIndirectSkin;
         }
         
-        private void SetDircetSkin()
+        private void SetDirectSkin()
         {
             spriteRenderer.sprite = directPathSkin;
         }

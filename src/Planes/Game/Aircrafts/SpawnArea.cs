@@ -46,9 +46,9 @@ namespace Planes.Game.Aircrafts
             Vector2 top = (ScreenWorldPoints.ScreenBounds.LeftUpper + ScreenWorldPoints.ScreenBounds.RightUpper) / 2;
             top.y += distanceFromScreen;
             Vector3 size = new Vector3(ScreenWorldPoints.ScreenSize.x, spawnSize);
-            Bounds leftBounds = new Bounds(top, size);
+            Bounds upperBounds = new Bounds(top, size);
             
-            spawnBoudns.Add(ScreenSide.Upper, leftBounds);
+            spawnBoudns.Add(ScreenSide.Upper, upperBounds);
         }
         
         private void CreateLowerBound()
@@ -56,9 +56,9 @@ namespace Planes.Game.Aircrafts
             Vector2 bottom = (ScreenWorldPoints.ScreenBounds.LeftBottom + ScreenWorldPoints.ScreenBounds.RightBottom) / 2;
             bottom.y -= distanceFromScreen;
             Vector3 size = new Vector3(ScreenWorldPoints.ScreenSize.x, spawnSize);
-            Bounds leftBounds = new Bounds(bottom, size);
+            Bounds lowerBounds = new Bounds(bottom, size);
             
-            spawnBoudns.Add(ScreenSide.Bottom, leftBounds);
+            spawnBoudns.Add(ScreenSide.Bottom, lowerBounds);
         }
 
         private void CreateLeftSpawn()

@@ -75,7 +75,7 @@ namespace Planes.Game.Aircrafts
                 if (speedTiers.Count == 0)
                     return;
             }
-            SetCurretGameSpeed();
+            SetCurrentGameSpeed();
             SetCurrentButtonImg();
             
             Hide();
@@ -95,7 +95,7 @@ namespace Planes.Game.Aircrafts
         {
             IncrementTier();
 
-            SetCurretGameSpeed();
+            SetCurrentGameSpeed();
 
             UpdateButtonImg();
         }
@@ -105,7 +105,7 @@ namespace Planes.Game.Aircrafts
             currentTier = GetNextItemIndex();
         }
 
-        private void SetCurretGameSpeed()
+        private void SetCurrentGameSpeed()
         {
             Time.timeScale = speedTiers[currentTier].Value;
         }
@@ -156,7 +156,7 @@ namespace Planes.Game.Aircrafts
         private void HideAndReset()
         {
             currentTier = 0;
-            SetCurretGameSpeed();
+            SetCurrentGameSpeed();
             UpdateButtonImg(false);
 
             Hide();
@@ -176,10 +176,10 @@ namespace Planes.Game.Aircrafts
 
         private int GetNextItemIndex()
         {
-            return CircurallyGetNextItemIndex(speedTiers, currentTier);
+            return CircularlyGetNextItemIndex(speedTiers, currentTier);
         }
 
-        private static int CircurallyGetNextItemIndex<T>(List<T> list, int currentIdx)
+        private static int CircularlyGetNextItemIndex<T>(List<T> list, int currentIdx)
         {
             if (list == null || list.Count <= 0)
             {

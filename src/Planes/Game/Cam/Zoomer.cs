@@ -12,7 +12,7 @@ namespace Planes.Game.Cam
         public static void ZoomIn(Vector3 target, float value, float time, float delay = 0.0f, TweenCallback callback = null)
         {
             target = ClampToScreenSide(target, value);
-            Sequence sequence = DOTween.Sequence()
+            DOTween.Sequence()
                 .Append(TweenSize(value, time))
                 .Join(TweenPosition(target, time))                
                 .SetDelay(delay)

@@ -24,8 +24,7 @@ namespace Planes.Game.Landing
         {
             var location = finger.transform.position - this.transform.position;           
 
-            var tempAngle = Vector3.Angle(location, transform.up);
-            return tempAngle <= maxSnapAngle;
+            return Vector3.Angle(location, transform.up) <= maxSnapAngle;
         }
     }
 }

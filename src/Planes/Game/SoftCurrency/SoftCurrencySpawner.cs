@@ -49,7 +49,7 @@ namespace Planes.Game.SoftCurrency
         private IEnumerator SpawnOnRandomPosition()
         {
             spawnedInLvlCount = 0;
-            var timeToSpawnNext = Core.CustomConfig.SoftCurrentSpawnInterval.Randomize();
+            var timeToSpawnNext = Core.CustomConfig.SoftCurrencySpawnInterval.Randomize();
             while (true)
             {
                 if (!isSpawning)
@@ -61,7 +61,7 @@ namespace Planes.Game.SoftCurrency
                 {
                     Spawn();
                     spawnedInLvlCount++;
-                    timeToSpawnNext = Core.CustomConfig.SoftCurrentSpawnInterval.Randomize();
+                    timeToSpawnNext = Core.CustomConfig.SoftCurrencySpawnInterval.Randomize();
                 }
                 else
                 {

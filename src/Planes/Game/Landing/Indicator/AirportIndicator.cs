@@ -18,8 +18,7 @@ namespace Planes.Game.Landing.Indicator
         protected virtual void Awake()
         {
             canvas = GetComponent<CanvasGroup>();
-            Landing.LandingStrip ls = GetComponentInParent<Landing.LandingStrip>();
-            targetLandingStrip = ls;
+            targetLandingStrip = GetComponentInParent<Landing.LandingStrip>();
         }
 
         private void OnEnable()
