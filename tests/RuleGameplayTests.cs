@@ -145,7 +145,7 @@ public class RuleGameplayTests : RuleTest
     {
         BootPastTutorial();
         var categories = (List<CustomisationController.AircraftCategory>)typeof(CustomisationController)
-            .GetField("categories", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(Planes.Utilities.PlanesSingleton<CustomisationController>.Instance);
+            .GetField("categories", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(CustomisationController.Instance);
         categories.RemoveAll(c => c.stripType != LandStripType.Hellicopter);   // only helicopters come
         Play();
         var (heli, name) = NextPlane();

@@ -58,7 +58,7 @@ namespace Planes.Game
         {
             if (Core.CustomConfig.IsMapEnabled)
             {
-                PlanesSingleton<Map.TravelMap>.Instance.ShowFirstUserExperience();
+                Map.TravelMap.Instance.ShowFirstUserExperience();
             }
         }
 
@@ -103,7 +103,7 @@ namespace Planes.Game
             if (currentEnvironment != nextEnvironment && Core.CustomConfig.IsMapEnabled)
             {                
                 Save.PlanesSave saveParams = Gameplay.GetCustomSave<Save.PlanesSave>();                
-                saveParams.CurrentMapPinIndex = PlanesSingleton<Map.TravelMap>.Instance.Travel(saveParams.CurrentMapPinIndex, nextEnvironment, LoadNextLevel, NotifyFrameworkNextLevelIsReady);
+                saveParams.CurrentMapPinIndex = Map.TravelMap.Instance.Travel(saveParams.CurrentMapPinIndex, nextEnvironment, LoadNextLevel, NotifyFrameworkNextLevelIsReady);
                 Gameplay.SetCustomSave<Save.PlanesSave>(saveParams);
             }
             else

@@ -28,7 +28,7 @@ namespace Planes.GameInput
 
         public void OnPointerDown(PointerEventData eventData)
         {
-            if (isLocked || !PlanesSingleton<Core>.Instance.IsInGameplay)
+            if (isLocked || !Core.Instance.IsInGameplay)
             {
                 return;
             }

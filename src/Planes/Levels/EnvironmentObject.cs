@@ -1,5 +1,4 @@
 using Planes.ObjectPool;
-using Planes.Utilities;
 using DG.Tweening;
 using System;
 using UnityEngine;
@@ -27,7 +26,7 @@ namespace Planes.Levels
 
         private void Despawn()
         {
-            PlanesSingleton<ObjectPool.ObjectPool>.Instance.Despawn(gameObject);
+            ObjectPool.ObjectPool.Instance.Despawn(gameObject);
         }
 
         public void Refresh()

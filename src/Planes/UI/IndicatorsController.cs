@@ -3,7 +3,6 @@ using System.Linq;
 using Planes.Game.Aircrafts;
 using Planes.Game.Landing;
 using Planes.ObjectPool;
-using Planes.Utilities;
 using Sirenix.OdinInspector;
 using UnityEngine;
 using Core = Planes.CoreModules.Core;
@@ -23,7 +22,7 @@ namespace Planes.UI
         private void AddIndicatorToNewAircraft(Aircraft aircraft)
         {
             OffscreenIndicator indicator =
-                PlanesSingleton<ObjectPool.ObjectPool>.Instance.Spawn<OffscreenIndicator>(indicatorPrefab.gameObject);
+                ObjectPool.ObjectPool.Instance.Spawn<OffscreenIndicator>(indicatorPrefab.gameObject);
 
             indicator.transform.SetParent(transform);
             indicator.SetTarget(aircraft.gameObject);

@@ -1,6 +1,5 @@
 using Planes.CoreModules;
 using Planes.Game;
-using Planes.Utilities;
 using UnityEngine;
 using UnityEngine.UI;
 
@@ -30,7 +29,7 @@ namespace Planes.UI
 
         private void OnDisable()
         {
-            if (PlanesSingleton<Core>.Instance != null)
+            if (Core.Instance != null)
             {
                 Core.Game.onLevelStarted -= Show;
                 Core.Game.onLevelFinished -= Hide;

@@ -4,7 +4,6 @@ using Planes.CoreModules;
 using Planes.Game.Landing;
 using Planes.ObjectPool;
 using Planes.Sound;
-using Planes.Utilities;
 using UnityEngine;
 using UnityEngine.Events;
 
@@ -85,13 +84,13 @@ namespace Planes.Game.Aircrafts
             switch (TargetStripType)
             {
                 case LandStripType.Hellicopter:
-                    PlanesSingleton<SoundController>.Instance.PlaySound(SoundType.HeliLand);
+                    SoundController.Instance.PlaySound(SoundType.HeliLand);
                     break;
                 case LandStripType.PlaneSmall:
-                    PlanesSingleton<SoundController>.Instance.PlaySound(SoundType.SmallPlaneLand);
+                    SoundController.Instance.PlaySound(SoundType.SmallPlaneLand);
                     break;
                 case LandStripType.PlaneBig:
-                    PlanesSingleton<SoundController>.Instance.PlaySound(SoundType.BigPlaneLand);
+                    SoundController.Instance.PlaySound(SoundType.BigPlaneLand);
                     break;
                 default:
                     throw new ArgumentOutOfRangeException();
@@ -103,13 +102,13 @@ namespace Planes.Game.Aircrafts
             switch (TargetStripType)
             {
                 case LandStripType.Hellicopter:
-                    PlanesSingleton<SoundController>.Instance.PlaySound(SoundType.HeliScore);
+                    SoundController.Instance.PlaySound(SoundType.HeliScore);
                     break;
                 case LandStripType.PlaneSmall:
-                    PlanesSingleton<SoundController>.Instance.PlaySound(SoundType.SmallPlaneScore);
+                    SoundController.Instance.PlaySound(SoundType.SmallPlaneScore);
                     break;
                 case LandStripType.PlaneBig:
-                    PlanesSingleton<SoundController>.Instance.PlaySound(SoundType.BigPlaneScore);
+                    SoundController.Instance.PlaySound(SoundType.BigPlaneScore);
                     break;
                 default:
                     throw new ArgumentOutOfRangeException();
@@ -125,7 +124,7 @@ namespace Planes.Game.Aircrafts
 
         public void Despawn()
         {
-            PlanesSingleton<ObjectPool.ObjectPool>.Instance.Despawn(gameObject);
+            ObjectPool.ObjectPool.Instance.Despawn(gameObject);
         }
 
         private void OnCollisionEnter2D(Collision2D collision)
@@ -139,10 +138,10 @@ namespace Planes.Game.Aircrafts
 
         private void OnDisable()
         {
-            if (PlanesSingleton<Core>.Instance != null)
+            if (Core.Instance != null)
             {
                 Core.Game.ATC.UnregisterAircraft(this);
-                var particle = PlanesSingleton<ObjectPool.ObjectPool>.Instance.Spawn<ParticleSystem>(destroyParticles);
+                var particle = ObjectPool.ObjectPool.Instance.Spawn<ParticleSystem>(destroyParticles);
                 particle.transform.position = transform.position;
             }
             AutoPilot.HasLanded -= LandedAction;

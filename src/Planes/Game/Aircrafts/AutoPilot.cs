@@ -63,7 +63,7 @@ namespace Planes.Game.Aircrafts
             IsFlyingToStrip = false;
             OnFlyingOffStrip.Invoke();
 
-            PlanesSingleton<SoundController>.Instance.PlaySound(SoundType.TouchStart);
+            SoundController.Instance.PlaySound(SoundType.TouchStart);
         }
 
         public bool CanLand { get; private set; }
@@ -156,7 +156,7 @@ namespace Planes.Game.Aircrafts
             IsFlyingToStrip = true;
             OnFlyingToStrip.Invoke();
 
-            PlanesSingleton<SoundController>.Instance.PlaySound(SoundType.TouchEnd);
+            SoundController.Instance.PlaySound(SoundType.TouchEnd);
         }
 
         public void Bounce(ContactPoint2D[] contacts, bool forceZeroBounce = false)
@@ -227,7 +227,7 @@ namespace Planes.Game.Aircrafts
 
         private void OnDisable()
         {
-            if (PlanesSingleton<Core>.Instance != null)
+            if (Core.Instance != null)
             {
                 CanLand = false;
                 ResetPath();

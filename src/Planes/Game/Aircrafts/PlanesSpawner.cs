@@ -26,7 +26,7 @@ namespace Planes.Game.Aircrafts
         {
             currentSpawnSide = RandomizeNextSpawn();
 
-            var aircraft = PlanesSingleton<Customisation.CustomisationController>.Instance.GetRandom();
+            var aircraft = Customisation.CustomisationController.Instance.GetRandom();
             
             if (!Core.LevelSpawner.HasStripOnLevel(aircraft.TargetStripType))
             {
@@ -45,7 +45,7 @@ namespace Planes.Game.Aircrafts
 
         private static Aircraft Spawn(Aircraft aircraft, Vector3 position)
         {
-            var t = PlanesSingleton<ObjectPool.ObjectPool>.Instance.Spawn<Aircraft>(aircraft.gameObject);
+            var t = ObjectPool.ObjectPool.Instance.Spawn<Aircraft>(aircraft.gameObject);
             t.transform.position = position;
             return t;
         }

@@ -56,7 +56,7 @@ namespace Planes.Game.Aircrafts
 
         private void OnDisable()
         {   
-            if (PlanesSingleton<Core>.Instance != null)
+            if (Core.Instance != null)
             {
                 Core.Game.onLevelStarted -= Show;
                 Core.Game.onLevelFinished -= HideAndReset;

@@ -1,7 +1,6 @@
 using CalsaLio.API;
 using Planes.CoreModules;
 using Planes.Game.Aircrafts;
-using Planes.Utilities;
 using UnityEngine;
 
 namespace Planes.Game.SoftCurrency
@@ -26,12 +25,12 @@ namespace Planes.Game.SoftCurrency
 
         private void Despawn()
         {
-            PlanesSingleton<ObjectPool.ObjectPool>.Instance.Despawn(gameObject);
+            ObjectPool.ObjectPool.Instance.Despawn(gameObject);
         }
 
         private void OnDisable()
         {
-            if (PlanesSingleton<Core>.Instance != null)
+            if (Core.Instance != null)
             {
                 Core.Game.onLevelFinished -= Despawn;
             }

@@ -73,7 +73,7 @@ namespace Planes.Game.SoftCurrency
 
         private void Spawn()
         {
-            var coin = PlanesSingleton<ObjectPool.ObjectPool>.Instance.Spawn<Collectible>(collectible.gameObject);
+            var coin = ObjectPool.ObjectPool.Instance.Spawn<Collectible>(collectible.gameObject);
             coin.transform.position = GetPointToSpawn();
         }
 
@@ -89,7 +89,7 @@ namespace Planes.Game.SoftCurrency
 
         private void OnDestroy()
         {
-            if (PlanesSingleton<Core>.Instance != null)
+            if (Core.Instance != null)
             {
                 Core.Game.onLevelStarted -= StartSpawning;
                 Core.Game.onLevelFinished -= StopSpawning;

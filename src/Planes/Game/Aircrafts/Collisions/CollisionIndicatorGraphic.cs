@@ -1,6 +1,5 @@
 using DG.Tweening;
 using Planes.Sound;
-using Planes.Utilities;
 using UnityEngine;
 
 namespace Planes.Game.Aircrafts.Collisions
@@ -35,7 +34,7 @@ namespace Planes.Game.Aircrafts.Collisions
                 return;
             }
             
-            PlanesSingleton<SoundController>.Instance.PlaySound(SoundType.Alarm);
+            SoundController.Instance.PlaySound(SoundType.Alarm);
             
             isShown = true;
             graphic.DOFade(1f, 0.2f);

@@ -5,7 +5,6 @@ using Planes.Game.Aircrafts;
 using UnityEngine.UI;
 using Planes.GameInput;
 using Planes.Game.Customisation;
-using Planes.Utilities;
 
 namespace Planes.Game.Landing.Indicator
 {
@@ -27,11 +26,11 @@ namespace Planes.Game.Landing.Indicator
         {
             if (TargetStripType == LandStripType.PlaneBig)
             {
-                insideGraphic.sprite = PlanesSingleton<CustomisationController>.Instance.GetCurrentBigSprite();
+                insideGraphic.sprite = CustomisationController.Instance.GetCurrentBigSprite();
             }
             else
             {
-                insideGraphic.sprite = PlanesSingleton<CustomisationController>.Instance.GetCurrentSmallSprite();
+                insideGraphic.sprite = CustomisationController.Instance.GetCurrentSmallSprite();
             }
         }
 
