@@ -13,7 +13,7 @@ namespace CalsaLio.GameplayUI.Continue
         [Inject] public OnContinueStartSignal OnStart { get; private set; }
         [Inject] public OnContinueUpdateSignal OnUpdate { get; private set; }
         [Inject] public OnContinueCompleteSignal OnComplete { get; private set; }
-        [Inject] private IConfigService config;
+        [Inject] private IConfigService configService;
 
         public bool IsOn { get; private set; }
         
@@ -23,7 +23,7 @@ namespace CalsaLio.GameplayUI.Continue
 
         public void Init()
         {
-            continueProgress = new ContinueProgress(config.GetConfig<ContinueAdConfig>().ButtonVisibleTime);
+            continueProgress = new ContinueProgress(configService.GetConfig<ContinueAdConfig>().ButtonVisibleTime);
             Reset();
         }
 

@@ -38,8 +38,8 @@ namespace CalsaLio.GameplayUI.Continue
                 return;
             }
 
-            var continueAdData = configService.GetConfig<ContinueAdConfig>();
-            if (continueProgress.TimePassed > continueAdData.TimeBeforeSkipButtonShow)
+            var continueAdConfig = configService.GetConfig<ContinueAdConfig>();
+            if (continueProgress.TimePassed > continueAdConfig.TimeBeforeSkipButtonShow)
             {
                 Show();
                 isShown = true;

@@ -18,9 +18,8 @@ namespace CalsaLio.GameplayUI.Currency
         private void InitializeView()
         {
             var economyConfig = configService.GetConfig<EconomyConfig>();
-            var shouldHideSoftCurrency  = economyConfig.shouldHideSoftCurrency;
             
-            if (shouldHideSoftCurrency)
+            if (economyConfig.shouldHideSoftCurrency)
             {
                 View.Hide();
             }
